@@ -209,10 +209,10 @@ namespace Sybase.DataWindow
 			}
 			set
 			{
-				// A row number past the end appends a new row and writes there, so the row
-				// actually written can differ from the one asked for.
-				if (IDW.RowCount < rowNumber)
-					rowNumber = IDW.InsertRow(0);
+				// A row number past the end of this view's buffer appends a new row to that buffer
+				// and writes there, so the row actually written can differ from the one asked for.
+				if (rowNumber > 0 && GetInsertAt(rowNumber) == 0)
+					rowNumber = m_DataBuffer == DataBuffer.Primary ? IDW.InsertRow(0) : SF.InsertRow(m_pDW, 0, (short)m_DataBuffer);
 				SHR.SetRowData(m_pDW, rowNumber, m_DataBuffer, value);
 			}
 		}

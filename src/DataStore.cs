@@ -130,7 +130,7 @@ namespace Sybase.DataWindow
 
 		#region DataWindow Specific Methods
 
-		public String ToString( )
+		public override String ToString( )
 		{
 			System.Text.StringBuilder str = new System.Text.StringBuilder("Sybase.DataWindow.DataStore");
 			str.Append(" : " );
@@ -279,6 +279,9 @@ namespace Sybase.DataWindow
 			SVC.CreateDataStore( m_pDW );
 			DWEV = new DataWindowEvents ( this, m_pDW, IntPtr.Zero ); // Since there is no dwControl assoicated with DataStore, pass Zero
 			m_Style = (DataWindowStyle) SVC.GetDataWindowType ( m_pDW ); // Either DWStyle.Composite or DWStyle.Regular
+			PrimaryData = new Data ( DataBuffer.Primary, this, SF, SHR );
+			FilteredData = new Data ( DataBuffer.Filter, this, SF, SHR );
+			DeletedData = new Data ( DataBuffer.Delete, this, SF, SHR );
 
 			// we want to defer raising these events till SetFullState dust settles
 			if ( ! m_bInSetFullState )

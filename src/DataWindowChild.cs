@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Sybase.PowerBuilder.Database;
 
 namespace Sybase.DataWindow {
     /// <summary>

@@ -317,7 +317,7 @@ namespace Sybase.DataWindow
 				    dwc.NotifySqlPreview(e15);
                 }
 				// 0 executes the statement, 1 cancels, 2 skips it.
-				if (e15.Action == SqlPreviewAction.Execute)
+				if (e15.Action == SqlPreviewAction.Continue)
 	   				retVal = 0;
 				else if ((e15.Action == SqlPreviewAction.Cancel))
 					retVal = 1;
@@ -438,7 +438,7 @@ namespace Sybase.DataWindow
 					retVal = 2;
 				else if (e20.Action == ItemErrorAction.RejectWithNoMessage)
 					retVal = 1;
-				else if (e20.Action == ItemErrorAction.ShowMessageBox)
+				else if (e20.Action == ItemErrorAction.Reject)
 					retVal = 0;
 				else if (e20.Action == ItemErrorAction.RejectAndAllowFocusChange)
 					retVal = 3;
