@@ -387,8 +387,18 @@ namespace DataWindowInterop
 				rd.SkipSpace();
 				if (rd.Peek == '(')
 				{
-					rd.Expect('(');
-					ReadProps(rd, props, prefix + key + ".");
+					int start = rd.Pos;
+					try
+					{
+						rd.Expect('(');
+						ReadProps(rd, props, prefix + key + ".");
+					}
+					catch (FormatException)
+					{
+						// A group of bare values, such as by=("col1" "col2"), is kept as its text.
+						rd.Pos = start;
+						props[prefix + key] = rd.Value();
+					}
 				}
 				else
 					props[prefix + key] = rd.Value();
