@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Mono.Data.Sqlite;
 using Sybase.DataWindow;
 
 namespace Sybase.DataWindow.Tests
@@ -32,6 +33,60 @@ column(band=detail id=2 x=""220"" y=""4"" height=""64"" width=""400"" name=emp_n
 			DataStore ds = new DataStore();
 			ds.Create(EmployeeSyntax);
 			return ds;
+		}
+
+		/// <summary>
+		/// A new SQLite database file with the employee table and three rows (two in
+		/// department 10, one in 20).
+		/// </summary>
+		internal static string EmployeeDatabase()
+		{
+			string file = Path.Combine(TempFolder(), "emp.db");
+			using (SqliteConnection c = new SqliteConnection("Data Source=" + file))
+			{
+				c.Open();
+				Execute(c, "CREATE TABLE employee (emp_id INTEGER PRIMARY KEY, emp_name VARCHAR(40), salary NUMERIC, rating REAL, hired DATE, updated TIMESTAMP, starts TIME, dept_id INTEGER)");
+				object[][] rows = {
+					new object[] { 1, "Ann", 1000.5m, 1.5, "2020-01-02", "2020-01-02 10:00:00", "08:00:00", 10 },
+					new object[] { 2, "Bob", 2000m, 2.5, "2021-03-04", "2021-03-04 11:00:00", "09:00:00", 10 },
+					new object[] { 3, "Cy", 3000m, 3.5, "2022-05-06", "2022-05-06 12:00:00", "10:00:00", 20 } };
+				foreach (object[] row in rows)
+					Execute(c, "INSERT INTO employee VALUES (?, ?, ?, ?, ?, ?, ?, ?)", row);
+			}
+			return file;
+		}
+
+		internal static object Execute(System.Data.IDbConnection c, string sql, params object[] values)
+		{
+			using (System.Data.IDbCommand cmd = c.CreateCommand())
+			{
+				cmd.CommandText = sql;
+				foreach (object v in values)
+				{
+					System.Data.IDbDataParameter p = cmd.CreateParameter();
+					p.Value = v;
+					cmd.Parameters.Add(p);
+				}
+				return cmd.ExecuteScalar();
+			}
+		}
+
+		internal static object Query(string file, string sql, params object[] values)
+		{
+			using (SqliteConnection c = new SqliteConnection("Data Source=" + file))
+			{
+				c.Open();
+				return Execute(c, sql, values);
+			}
+		}
+
+		internal static Transaction Connected(string file)
+		{
+			Transaction t = new Transaction();
+			t.Dbms = DbmsType.Odbc;
+			t.DbParameter = "ConnectString='Driver=SQLite3;Database=" + file + "'";
+			t.Connect();
+			return t;
 		}
 
 		internal static string TempFolder()
