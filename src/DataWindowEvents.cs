@@ -124,7 +124,8 @@ namespace Sybase.DataWindow
 
 			case DWN_EXPANDING:
 				dwc = DWO as DataWindowControl;
-				if (dwc == null)
+				ds = DWO as DataStore;
+				if (dwc == null && ds == null)
 					break;
 				
 				arglist = new object[2];
@@ -132,7 +133,10 @@ namespace Sybase.DataWindow
 				// base parm is first here so use 2-argument
 				// version of constructor
 				TreeViewExpandingEventArgs e3 = new TreeViewExpandingEventArgs((Int32)arglist[0], (Int32)arglist[1]);
-				dwc.NotifyTreeViewExpanding(e3);
+				if (dwc != null)
+					dwc.NotifyTreeViewExpanding(e3);
+				else
+					ds.NotifyTreeViewExpanding(e3);
 				if (e3.Cancel)                  
 					retVal = 1;
 				else
@@ -141,13 +145,17 @@ namespace Sybase.DataWindow
 
 			case DWN_COLLAPSING:
 				dwc = DWO as DataWindowControl;
-				if (dwc == null)
+				ds = DWO as DataStore;
+				if (dwc == null && ds == null)
 					break;
 				
 				arglist = new object[2];
 				DWIEV.GetTwoParms(arglist);
                 TreeViewCollapsingEventArgs e4 = new TreeViewCollapsingEventArgs((Int32)arglist[0], (Int32)arglist[1]);
-				dwc.NotifyTreeCollapsing(e4);
+				if (dwc != null)
+					dwc.NotifyTreeCollapsing(e4);
+				else
+					ds.NotifyTreeCollapsing(e4);
 				if (e4.Cancel)                  
 					retVal = 1;
 				else
@@ -156,24 +164,32 @@ namespace Sybase.DataWindow
 
 			case DWN_EXPANDED:
 				dwc = DWO as DataWindowControl;
-				if (dwc == null)
+				ds = DWO as DataStore;
+				if (dwc == null && ds == null)
 					break;
 	
 				arglist = new object[2];
 				DWIEV.GetTwoParms(arglist);
                 TreeViewExpandedEventArgs e5 = new TreeViewExpandedEventArgs((Int32)arglist[0], (Int32)arglist[1]);
-				dwc.NotifyTreeViewExpanded(e5);
+				if (dwc != null)
+					dwc.NotifyTreeViewExpanded(e5);
+				else
+					ds.NotifyTreeViewExpanded(e5);
 				break;
 
 			case DWN_COLLAPSED:
 				dwc = DWO as DataWindowControl;
-				if (dwc == null)
+				ds = DWO as DataStore;
+				if (dwc == null && ds == null)
 					break;
 
 				arglist = new object[2];
 				DWIEV.GetTwoParms(arglist);
                 TreeViewCollapsedEventArgs e6 = new TreeViewCollapsedEventArgs((Int32)arglist[0], (Int32)arglist[1]);
-				dwc.NotifyTreeViewCollapsed(e6);
+				if (dwc != null)
+					dwc.NotifyTreeViewCollapsed(e6);
+				else
+					ds.NotifyTreeViewCollapsed(e6);
 				break;
 
  			case DWN_KEY:
@@ -369,12 +385,13 @@ namespace Sybase.DataWindow
 				ItemValueChangedEventArgs e18= new ItemValueChangedEventArgs(
 					 iRow,
 					 iCol);
-				// A data store still has its parameters read here but gets no event.
 				if (DWO is DataWindowControl)
 				{
 					dwc = DWO as DataWindowControl;
 					dwc.NotifyItemValueChanged(e18);
 				}
+				else if (DWO is DataStore)
+					((DataStore)DWO).NotifyItemValueChanged(e18);
 				break;
 
 			case DWN_ITEMCHANGE:

@@ -89,6 +89,30 @@ column(band=detail id=2 x=""220"" y=""4"" height=""64"" width=""400"" name=emp_n
 			return t;
 		}
 
+		internal const string DeptSyntax = @"release 10;
+datawindow(processing=1)
+table(column=(type=long key=yes name=dept_id dbname=""dept.dept_id"")
+ column=(type=char(30) name=dept_name dbname=""dept.dept_name"")
+ retrieve=""SELECT dept_id, dept_name FROM dept"")
+column(band=detail id=1 name=dept_id)
+column(band=detail id=2 name=dept_name)
+";
+
+		/// <summary>
+		/// A library folder <c>app.pbl</c> holding d_emp, d_dept and d_master (a drop-down
+		/// DataWindow column on d_dept and a nested report of d_emp).
+		/// </summary>
+		internal static string Library()
+		{
+			string library = Path.Combine(TempFolder(), "app.pbl");
+			Directory.CreateDirectory(library);
+			File.WriteAllText(Path.Combine(library, "d_emp.srd"), EmployeeSyntax);
+			File.WriteAllText(Path.Combine(library, "d_dept.srd"), DeptSyntax);
+			File.WriteAllText(Path.Combine(library, "d_master.srd"), DeptSyntax.Replace("column(band=detail id=1 name=dept_id)",
+				"column(band=detail id=1 name=dept_id dddw.name=d_dept dddw.displaycolumn=dept_name dddw.datacolumn=dept_id)\r\nreport(band=detail dataobject=\"d_emp\" name=staff)"));
+			return library;
+		}
+
 		internal static string TempFolder()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "dwtest_" + Guid.NewGuid().ToString("N"));
