@@ -230,6 +230,10 @@ namespace Sybase.DataWindow {
 				}
 			}
 
+			// The deleted rows are written, so they leave the delete buffer.
+			if( IDW.DeletedCount > 0 ) {
+				SF.RowsDiscard( m_pDW, 1, IDW.DeletedCount, (short)DataBuffer.Delete );
+			}
 			//raise end update event
 			EndUpdateEventArgs euea = new EndUpdateEventArgs(updateCountPrimaryAdded, updateCountPrimaryModified, updateCountPrimaryDeleted);
 			if( dwc != null ) {
@@ -520,7 +524,7 @@ namespace Sybase.DataWindow {
 		/// written.
 		/// </summary>
 		private bool ModifyDataTableRow( int rowNumber, DataBuffer dwBuffer ) {
-			DataRow dataRow = FindDataTableRow( rowNumber, dwBuffer, false );
+			DataRow dataRow = FindDataTableRow( rowNumber, dwBuffer, true );
 			ItemStatus itemStatus;
 			short columnNumber;
 			object givenValue, originalValue;

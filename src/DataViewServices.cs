@@ -82,13 +82,13 @@ namespace Sybase.DataWindow
 		}
 
 		/// <summary>
-		/// dwRow is 1-based. A row at or past the view's count has no DataRowView behind it, so
-		/// only the DataWindow row is deleted. Otherwise the view row is deleted, and the
-		/// ItemDeleted notification removes the DataWindow row.
+		/// dwRow is 1-based. A row past the view's count has no DataRowView behind it, so only
+		/// the DataWindow row is deleted. Otherwise the view row is deleted, and the ItemDeleted
+		/// notification removes the DataWindow row.
 		/// </summary>
 		internal void DeleteRow(int dwRow)
 		{
-			if (dwRow >= m_DataView.Count)
+			if (dwRow > m_DataView.Count)
 				SF.DeleteRow(m_pDW, dwRow, 0);
 			else
 			{
@@ -253,7 +253,7 @@ namespace Sybase.DataWindow
 					if (!bCheck)
 						row[columnNumber] = long.Parse(newValue);
 					else
-						if ((long)row[columnNumber] == long.Parse(newValue))
+						if ((long)row[columnNumber] == Convert.ToInt64(originalValue))
 					{
 						if (newValue == null)
 							row[columnNumber] = DBNull.Value;
@@ -449,10 +449,13 @@ namespace Sybase.DataWindow
 					DataRowView dataRowView = m_DataView[args.NewIndex];
 					DataRow dataRow = dataRowView.Row;
 					if (dataRow.RowState == DataRowState.Added)
+					{
+						bSuppressItemValueChangedEvent = true;
 						AddDWRow(dataRow, true);
+						bSuppressItemValueChangedEvent = false;
+					}
 					break;
 				case ListChangedType.ItemDeleted:
-					dataRowView = m_DataView[args.NewIndex];
 					SF.DeleteRow(m_pDW, args.NewIndex + 1, 0);
 					break;
 				case ListChangedType.ItemChanged:

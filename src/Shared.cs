@@ -3656,7 +3656,7 @@ namespace Sybase.DataWindow
 				throw new DataWindowNotCreatedException("SetSqlSelect");
 
 			// Sql Select must be changed via the DataTable not the DataWindow
-			if(this.DSS != null && this.DVS != null)
+			if(this.DSS != null || this.DVS != null)
 				throw new InvalidOperationException("SetSqlSelect is invalid when the data source is an ADO DataTable.");
 
 			if (SQLSyntax == null)
@@ -3754,10 +3754,10 @@ namespace Sybase.DataWindow
 			if (pDW == IntPtr.Zero)
 				throw new DataWindowNotCreatedException("UpdateData");
 
+			if(IsBoundToDataTable)
+				throw new InvalidOperationException("UpdateData is invalid when the DataTable is bound to the DataWindow.");
 			if(DSS != null)
 			{
-				if(DSS.IsBoundToTable)
-					throw new InvalidOperationException("UpdateData is invalid when the DataTable is bound to the DataWindow.");
 				DSS.Update();
 				return;
 			}
