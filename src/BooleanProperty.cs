@@ -109,6 +109,9 @@ namespace Sybase.DataWindow
 						SF.Modify(m_pDW, s.ToString());
 					}
 				}
+				// The cached text takes the spelling sent, so the getter reads the new value.
+				if (m_YN || m_TF || m_10)
+					m_Value = s.ToString().Substring(s.ToString().IndexOf('=') + 1);
 			}
 		}
 

@@ -31,7 +31,7 @@ namespace Sybase.DataWindow
 		/// Provides the string representation of the object.
 		/// </summary>
 		/// <returns>The string representation</returns>
-		public string/*!*/ ToString()
+		public override string/*!*/ ToString()
 		{
 			// The output takes the form "{DisplayValue=x,DataValue=y}". A null field appends
 			// nothing, so the output is "{DisplayValue=,DataValue=y}".

@@ -63,7 +63,7 @@ namespace Sybase.DataWindow
 		/// Provides the string representation of the object.
 		/// </summary>
 		/// <returns>The string representation</returns>
-		public string/*!*/ ToString()
+		public override string/*!*/ ToString()
 		{
 			// The text starts with base.ToString(), which for a struct is the type's full name,
 			// e.g. "Sybase.DataWindow.DataWindowBand{Type=None,Level=0}". RowNumber is left out of

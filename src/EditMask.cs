@@ -55,9 +55,8 @@ namespace Sybase.DataWindow
 			}
 			set
 			{
-				// The mask is written under the EDITMASK keyword but read back under MASK.
 				StringBuilder y = new StringBuilder(m_Name);
-				y.Append("EDITMASK=");
+				y.Append("MASK=");
 				y.Append("\"");
 				y.Append(value);
 				y.Append("\"");

@@ -390,7 +390,7 @@ namespace Sybase.DataWindow
     // <summary>
     // Returns a string that represents the current object.
     // </summary>
-    public virtual string ToString()
+    public override string ToString()
     {
       StringBuilder sb = new StringBuilder(base.ToString());
       // Only empty instances with a name append "{Name=...}"; non-empty ones return just the type

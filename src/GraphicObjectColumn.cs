@@ -69,9 +69,11 @@ namespace Sybase.DataWindow
       {
         VerifyParentDataWindow();
 
-        // Maps the COLTYPE text to DataType; any text not listed, including char types, becomes
-        // String.
+        // Maps the COLTYPE text to DataType, without a size such as the (2) of decimal(2); any
+        // text not listed, including char types, becomes String.
         string DBType = SF.Describe(m_pDW, m_Name + ".COLTYPE");
+        if (DBType.IndexOf('(') > 0)
+          DBType = DBType.Substring(0, DBType.IndexOf('('));
 
         if (DBType == "decimal")
         {

@@ -90,7 +90,7 @@ namespace Sybase.DataWindow
 		/// Provides the string representation of the object.
 		/// </summary>
 		/// <returns>The string representation</returns>
-		public string/*!*/ ToString()
+		public override string/*!*/ ToString()
 		{
 			// This begins with the full type name, then Gob, the band text (which starts with its
 			// own type name) and the row. There is no comma before "RowNumber=", so the output

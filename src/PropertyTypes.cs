@@ -294,6 +294,7 @@ namespace Sybase.DataWindow
 				// The Modify result is ignored here, so an invalid color write fails silently,
 				// unlike the base Value setter.
 				SF.Modify(m_pDW, var.ToString());
+				m_Value = sPBColor;
 			}
 		}
 

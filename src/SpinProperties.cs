@@ -72,8 +72,8 @@ namespace Sybase.DataWindow
 					x.Append("SPINRANGE=");
 					x.Append("\"");
 					x.Append(m_Minimum);
-					// Four tildes give the written string five fields, with the minimum first and
-					// the maximum last. For example, "1~~~~10".
+					// In the quoted value each "~~" stands for one tilde, so "1~~~~10" is stored as
+					// "1~~10": three fields, with the minimum first and the maximum last.
 					x.Append("~~~~");	// X~Y~Z~A~B
 					x.Append(m_Maximum);
 					x.Append("\"");
@@ -93,9 +93,9 @@ namespace Sybase.DataWindow
 					return string.Empty;
 
 				string[] ranges = range.Split('~');
-				// The getter takes field 4 as the maximum, matching the five-field layout written
+				// The getter takes field 2 as the maximum, matching the three-field layout written
 				// by the setters.
-				m_Maximum = ranges[4];
+				m_Maximum = ranges[2];
 				return m_Maximum;
 			}
 			set
@@ -129,8 +129,6 @@ namespace Sybase.DataWindow
 			{
 				string[] ranges = range.Split('~');
 				m_Minimum = ranges[0];
-				// This reads field 2, while the Maximum getter reads field 4, so the cached
-				// maximum here can differ from what Maximum returns.
 				m_Maximum = ranges[2];
 			}
 		}

@@ -75,7 +75,12 @@ namespace Sybase.DataWindow
 			{
 				throw new InvalidOperationException(m_Name + " does not exist in this DataWindow object.");
 			}
-			if (aGOB is GraphicObjectColumn)
+			if (aGOB is GraphicObjectComputedColumn)
+			{
+				m_Type = dwObjectType.ComputedColumn;
+				return;
+			}
+			else if (aGOB is GraphicObjectColumn)
 			{
 				m_Type = dwObjectType.Column;
 				return;
@@ -83,11 +88,6 @@ namespace Sybase.DataWindow
 			else if (aGOB is GraphicObjectButton)
 			{
 				m_Type = dwObjectType.Button;
-				return;
-			}
-			else if (aGOB is GraphicObjectComputedColumn)
-			{
-				m_Type = dwObjectType.ComputedColumn;
 				return;
 			}
 			else if (aGOB is GraphicObjectGraph)
