@@ -183,6 +183,9 @@ namespace Sybase.DataWindow {
 					// Read the path from the registry if it's available
 					DWBuilderPath = (String)keyDesigner.GetValue(DCB_LOCATION, String.Empty);
 			}
+			catch (Exception)
+			{
+			}
 			finally
 			{
 				// append a backslash "\" to the path if it doesn't already end with one
@@ -316,7 +319,7 @@ namespace Sybase.DataWindow {
 
 		private void OnEditDataWindowObject(object sender, EventArgs e)
 		{
-            if (m_thisDataWindowControl.pDW != IntPtr.Zero)
+            if (m_thisDataWindowControl.pDW != IntPtr.Zero && m_thisDataWindowControl.LibraryList != null && m_thisDataWindowControl.LibraryList != String.Empty)
 			// if a builder session is already running, bring it up
 			{
 				// GetProcessesByName takes the name without ".exe", so the lookup is by "DW105".
@@ -335,7 +338,8 @@ namespace Sybase.DataWindow {
 			}
 			else
 			{
-				// Editing requires a loaded object (pDW not zero).
+				// Editing requires a loaded object (pDW not zero) and a library list for the
+				// temp project file.
 				String strMsg = ResHelper.GetString("IDS_DesignerSpecifyLibListAndObject");
 				MessageBox.Show(strMsg, "DataWindow .NET");
 			}

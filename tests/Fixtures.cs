@@ -3,6 +3,9 @@ using System.IO;
 using Mono.Data.Sqlite;
 using Sybase.DataWindow;
 
+// Windows Forms dialogs are shared by the whole process, so the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Sybase.DataWindow.Tests
 {
 	/// <summary>Syntax and folders the tests share.</summary>

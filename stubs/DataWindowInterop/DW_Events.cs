@@ -49,7 +49,7 @@ namespace DataWindowInterop
 	/// causes (clicks, keys, edits, focus, scroll, drop-down, buttons). Tests and the example use
 	/// it to act as the user.
 	/// </summary>
-	public static class NativeWindow
+	public static class EngineWindow
 	{
 		/// <summary>
 		/// Raises notification <paramref name="code"/> on the handle with the given parameters
