@@ -297,7 +297,7 @@ namespace Sybase.DataWindow {
 									if(this.m_strDataWindow.Equals(strDWObject))
 									{
 										strLibraryThatIniDataWindowLocated = strLibrary;
-										index = this.LibraryListBox.FindString(strLibraryThatIniDataWindowLocated);
+										index = this.LibraryListBox.FindStringExact(strLibraryThatIniDataWindowLocated);
 										// Selecting the library raises
 										// LibraryListBox_SelectedIndexChanged, which fills
 										// DwObjectListBox. The lookup below depends on that.
@@ -319,7 +319,7 @@ namespace Sybase.DataWindow {
 			}
 
 			// Set the selected item display in the two list box
-			index = this.DwObjectListBox.FindString(this.m_strDataWindow);
+			index = this.DwObjectListBox.FindStringExact(this.m_strDataWindow);
 			if(index != -1)
 			{
 				// Set the selected item display in the listbox;

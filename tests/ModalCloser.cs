@@ -12,6 +12,7 @@ namespace Sybase.DataWindow.Tests
 	{
 		private readonly Timer m_Timer = new Timer();
 		private readonly HashSet<Form> m_Seen = new HashSet<Form>();
+		private readonly HashSet<Form> m_Pending = new HashSet<Form>();
 		internal readonly List<string> Texts = new List<string>();
 
 		internal ModalCloser(Action<Form> act)
@@ -21,11 +22,24 @@ namespace Sybase.DataWindow.Tests
 			{
 				foreach (Form f in new List<Form>(Application.OpenForms.Count > 0 ? OpenForms() : new Form[0]))
 				{
-					if (!f.Visible || !m_Seen.Add(f))
+					// A form is acted on one tick after it is first seen shown, once it has loaded.
+					if (!f.Visible || m_Seen.Contains(f) || !m_Pending.Remove(f) && m_Pending.Add(f))
 						continue;
+					m_Seen.Add(f);
 					Texts.Add(f.Text + ": " + AllText(f));
 					Form form = f;
-					f.BeginInvoke(new Action(() => act(form)));
+					f.BeginInvoke(new Action(() =>
+					{
+						try
+						{
+							act(form);
+						}
+						catch (Exception x)
+						{
+							Texts.Add("failed: " + x);
+							form.Close();
+						}
+					}));
 				}
 			};
 			m_Timer.Start();

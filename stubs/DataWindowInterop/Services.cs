@@ -243,10 +243,10 @@ namespace DataWindowInterop
 			return sb.ToString();
 		}
 
-		/// <summary>The full path of a runtime file: the folder this assembly was loaded from.</summary>
+		/// <summary>The full path of a runtime file: the application's folder, where the engine is deployed.</summary>
 		public string GetDLLLoadDirectory(string item, bool isRuntimeItem)
 		{
-			return Path.Combine(Path.GetDirectoryName(typeof(Services).Assembly.Location), item);
+			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, item);
 		}
 
 		/// <summary>Units are a 96-DPI pixel's 32/7 (X) or 4 (Y).</summary>
