@@ -140,6 +140,14 @@ namespace Sybase.DataWindow.Tests
 			Assert.Equal(RowStatus.NotModified, ds.GetRowStatus(2, DataBuffer.Primary));
 			Assert.Equal(0, ds.FindNextModifiedRow(0, DataBuffer.Primary));
 
+			// A new row cannot become NotModified directly; through Modified it can.
+			ds.InsertRow(0);
+			ds.SetRowStatus(3, DataBuffer.Primary, RowStatus.NotModified);
+			Assert.Equal(RowStatus.New, ds.GetRowStatus(3, DataBuffer.Primary));
+			ds.SetRowStatus(3, DataBuffer.Primary, RowStatus.Modified);
+			ds.SetRowStatus(3, DataBuffer.Primary, RowStatus.NotModified);
+			Assert.Equal(RowStatus.NotModified, ds.GetRowStatus(3, DataBuffer.Primary));
+
 			ds.SetItemStatus(1, "emp_name", DataBuffer.Primary, ItemStatus.Modified);
 			Assert.Equal(RowStatus.Modified, ds.GetRowStatus(1, DataBuffer.Primary));
 			ds.SetRowStatus(1, DataBuffer.Primary, RowStatus.NotModified);

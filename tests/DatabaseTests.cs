@@ -80,6 +80,21 @@ namespace Sybase.DataWindow.Tests
 			Assert.Equal("Ann", Fixtures.Query(file, "SELECT emp_name FROM employee WHERE emp_id = ?", 1));
 			Assert.Equal("written", Fixtures.Query(file, "SELECT emp_name FROM employee WHERE emp_id = ?", 2));
 
+			// A handler may rewrite the statement being previewed; outside a preview it is refused.
+			DataStore rewrite = Fixtures.Employees();
+			rewrite.SetTransaction(Fixtures.Connected(file));
+			rewrite.Retrieve(0);
+			rewrite.SetItemString(3, "emp_name", "typed");
+			rewrite.SqlPreview += (s, e) => { if (e.SqlVerb == SqlVerb.Update) rewrite.SetSqlUpdate(e.SqlSyntax.Replace("emp_name = ?", "emp_name = upper(?)")); };
+			rewrite.UpdateData();
+			Assert.Equal("TYPED", Fixtures.Query(file, "SELECT emp_name FROM employee WHERE emp_id = ?", 3));
+			Assert.Throws<InvalidOperationException>(() => rewrite.SetSqlUpdate("UPDATE employee SET emp_name = 'x'"));
+
+			// Appending rows keeps what an earlier retrieve brought.
+			rewrite.BeginRetrieve += (s, e) => e.Action = BeginRetrieveAction.AppendRows;
+			Assert.Equal(3, rewrite.Retrieve(0));
+			Assert.Equal(6, rewrite.RowCount);
+
 			ds.BeginUpdate += (s, e) => e.Cancel = true;
 			ds.SetItemString(2, "emp_name", "never");
 			ds.UpdateData();
