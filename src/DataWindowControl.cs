@@ -70,14 +70,7 @@ namespace Sybase.DataWindow
 		/// </summary>
 		public void ReloadDataWindowObject()
 		{
-			if ( m_pDW != IntPtr.Zero )
-			{
-				SVC.DestroyDataStore(m_pDW);
-				m_pDW = IntPtr.Zero;
-				m_Style = DataWindowStyle.None;
-				DWEV = null;
-				m_DbObjects.UpdateDbConnectionOrTransaction(null);
-			}
+			ClearDataWindowObject();
 			if ( m_DataWindowObject == null || m_DataWindowObject == String.Empty )
 				return;
 
@@ -104,13 +97,24 @@ namespace Sybase.DataWindow
 				DWEV = new DataWindowEvents(this, m_pDW, Handle);
 		}
 
-		protected override void Dispose(bool disposing)
+		/// <summary>
+		/// Destroys the native object, if any, and drops its events and transaction record.
+		/// </summary>
+		private void ClearDataWindowObject()
 		{
 			if ( m_pDW != IntPtr.Zero )
 			{
 				SVC.DestroyDataStore(m_pDW);
 				m_pDW = IntPtr.Zero;
+				m_Style = DataWindowStyle.None;
+				DWEV = null;
+				m_DbObjects.UpdateDbConnectionOrTransaction(null);
 			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			ClearDataWindowObject();
 			base.Dispose(disposing);
 		}
 

@@ -415,8 +415,7 @@ namespace DataWindowInterop
 			r.Status = 0;
 			r.Retrieved = true;
 			r.Original = (object[])r.Values.Clone();
-			for (int c = 0; c < r.ItemModified.Length; c++)
-				r.ItemModified[c] = false;
+			Array.Clear(r.ItemModified, 0, r.ItemModified.Length);
 		}
 
 		public bool IsSelected(IntPtr pDW, int row)
@@ -472,8 +471,8 @@ namespace DataWindowInterop
 
 		public short GetColumnNumber(IntPtr pDW, string columnName)
 		{
-			DwObject o = Engine.Get(pDW);
-			return (short)(o == null ? -1 : o.ColumnNumber(columnName) == 0 ? -1 : o.ColumnNumber(columnName));
+			short column = Col(pDW, columnName);
+			return column == 0 ? (short)-1 : column;
 		}
 
 		public short GetColumn(IntPtr pDW)
@@ -502,8 +501,7 @@ namespace DataWindowInterop
 
 		public int SetColumn(IntPtr pDW, string columnName)
 		{
-			DwObject o = Engine.Get(pDW);
-			return SetColumn(pDW, (short)(o == null ? 0 : o.ColumnNumber(columnName)));
+			return SetColumn(pDW, Col(pDW, columnName));
 		}
 
 		public DWDataType GetColumnType(IntPtr pDW, short column)
@@ -589,8 +587,7 @@ namespace DataWindowInterop
 
 		public string GetColumnValidation(IntPtr pDW, string column, ref IntPtr rc)
 		{
-			DwObject o = Engine.Get(pDW);
-			return GetColumnValidation(pDW, (short)(o == null ? 0 : o.ColumnNumber(column)), ref rc);
+			return GetColumnValidation(pDW, Col(pDW, column), ref rc);
 		}
 
 		public int SetColumnValidation(IntPtr pDW, short column, string rule)
@@ -604,8 +601,7 @@ namespace DataWindowInterop
 
 		public int SetColumnValidation(IntPtr pDW, string column, string rule)
 		{
-			DwObject o = Engine.Get(pDW);
-			return SetColumnValidation(pDW, (short)(o == null ? 0 : o.ColumnNumber(column)), rule);
+			return SetColumnValidation(pDW, Col(pDW, column), rule);
 		}
 
 		public void GetColumnTabOrder(IntPtr pDW, string columnName, ref short tabOrder)
@@ -869,8 +865,7 @@ namespace DataWindowInterop
 					if (from == 3)
 					{
 						r.Status = 2;
-						for (int c = 0; c < r.ItemModified.Length; c++)
-							r.ItemModified[c] = false;
+						Array.Clear(r.ItemModified, 0, r.ItemModified.Length);
 					}
 					else
 						MarkNotModified(r);
@@ -881,8 +876,7 @@ namespace DataWindowInterop
 				{
 					r.Status = status;
 					if (status == 2)
-						for (int c = 0; c < r.ItemModified.Length; c++)
-							r.ItemModified[c] = false;
+						Array.Clear(r.ItemModified, 0, r.ItemModified.Length);
 				}
 				return 0;
 			}
