@@ -452,6 +452,10 @@ namespace Sybase.DataWindow
 					{
 						bSuppressItemValueChangedEvent = true;
 						AddDWRow(dataRow, true);
+						// The appended row moves to the view's position of the new row.
+						int lastRow = IDW.RowCount;
+						if (args.NewIndex + 1 < lastRow)
+							SF.RowsMove(m_pDW, lastRow, lastRow, 0, m_pDW, args.NewIndex + 1, 0);
 						bSuppressItemValueChangedEvent = false;
 					}
 					break;
@@ -463,7 +467,7 @@ namespace Sybase.DataWindow
 						return;
 					dataRowView = m_DataView[args.NewIndex];
 					dataRow = dataRowView.Row;
-					if (dataRow.RowState == DataRowState.Modified)
+					if (dataRow.RowState == DataRowState.Modified || dataRow.RowState == DataRowState.Added)
 					{
 						bSuppressItemValueChangedEvent = true;
 						SetDWRowValues(dataRow, args.NewIndex + 1, true);

@@ -10,7 +10,7 @@ namespace Sybase.DataWindow
 	/// DataWindowObject, and raises the DataWindow's events.
 	/// </summary>
 	[Designer(typeof(DataWindowDesigner))]
-	public class DataWindowControl : System.Windows.Forms.Control, IDataWindowBase
+	public class DataWindowControl : System.Windows.Forms.Control, IDataWindowBase, ISupportInitialize
 	{
 		private String	m_DataWindowObject;
 		private String	m_LibraryList;
@@ -21,6 +21,8 @@ namespace Sybase.DataWindow
 		private SemanticFunctions SF;
 		private Shared SHR;
 		private DataWindowEvents DWEV;
+		private bool	m_bInInit;
+		private bool	m_bDataObjectChanged;
 
 		public DataWindowControl()
 		{
@@ -37,7 +39,6 @@ namespace Sybase.DataWindow
 		/// <summary>
 		/// The DataWindow Object to be loaded into the control
 		/// </summary>
-		[Editor(typeof(DataWindowObjectEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		[Description("The DataWindow Object to be loaded into the DataWindowControl")]
 		[Category("DataWindow")]
 		public String DataWindowObject
@@ -48,6 +49,34 @@ namespace Sybase.DataWindow
 				if ( (m_DataWindowObject == value) && ( m_pDW != IntPtr.Zero ) )
 					return;
 				m_DataWindowObject = value;
+				// Between BeginInit and EndInit the change is only recorded; EndInit loads once.
+				if ( m_bInInit )
+					m_bDataObjectChanged = true;
+				else
+					ReloadDataWindowObject();
+			}
+		}
+
+		/// <summary>
+		/// Starts initialization: DataWindowObject changes are recorded until EndInit.
+		/// </summary>
+		public void BeginInit()
+		{
+			m_bInInit = true;
+			m_bDataObjectChanged = false;
+		}
+
+		/// <summary>
+		/// Ends initialization and loads the object once if DataWindowObject changed.
+		/// </summary>
+		public void EndInit()
+		{
+			if ( !m_bInInit )
+				return;
+			m_bInInit = false;
+			if ( m_bDataObjectChanged )
+			{
+				m_bDataObjectChanged = false;
 				ReloadDataWindowObject();
 			}
 		}

@@ -254,9 +254,8 @@ namespace Sybase.DataWindow
 
 				if ((m_Gob != null) && (m_Gob is GraphicObjectColumn))
 				{
-					// m_Values is non-null at this point, so this branch always runs and the
-					// single-cell else branch is never reached.
-					if (m_Values != null)
+					// A row range or a row and column goes to SetDataItems; one row sets one cell.
+					if (m_Values.Length > 1)
 						SetDataItems(newValue);
 					else
 					{

@@ -35,6 +35,15 @@ namespace Sybase.DataWindow.Tests
 				Assert.Equal(IntPtr.Zero, control.pDW);
 				Assert.Equal(DataWindowStyle.None, control.Style);
 				Assert.Equal(0, control.RowCount);
+
+				// Designer code sets the properties in name order between BeginInit and EndInit.
+				DataWindowControl designed = new DataWindowControl();
+				designed.BeginInit();
+				designed.DataWindowObject = "d_emp";
+				designed.LibraryList = library;
+				designed.EndInit();
+				Assert.Equal(DataWindowStyle.Tabular, designed.Style);
+				Assert.Equal(1, designed.InsertRow(0));
 			}
 		}
 
@@ -164,6 +173,7 @@ namespace Sybase.DataWindow.Tests
 				properties[p.Name] = p;
 			((IDesignerFilter)designer).PreFilterProperties(properties);
 			Assert.False(properties.Contains("BackColor"));
+			Assert.NotNull(ResHelper.GetManifestImage("DWDotNetLogo.jpg"));
 			Assert.True(properties.Contains("DataWindowObject"));
 			designer.Dispose();
 		}

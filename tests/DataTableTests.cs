@@ -86,6 +86,17 @@ namespace Sybase.DataWindow.Tests
 			ds.BindDataView(view);
 			Assert.Equal(2, ds.RowCount);
 			Assert.Equal("Admin", ds.GetItemString(1, "dept_name"));
+
+			// A row added to the table stands at its place in the sorted view; later edits and
+			// deletes on either side reach the same rows.
+			view.Table.Rows.Add(30, "Legal");
+			Assert.Equal("Legal", ds.GetItemString(1, "dept_name"));
+			view.Table.Rows.Find(30)["dept_name"] = "Law";
+			Assert.Equal("Law", ds.GetItemString(1, "dept_name"));
+			view.Table.Rows.Find(3).Delete();
+			Assert.Equal(new[] { "Law", "R&D" }, new[] { ds.GetItemString(1, "dept_name"), ds.GetItemString(2, "dept_name") });
+			ds.SetItemString(1, "dept_name", "Legal");
+			Assert.Equal("Legal", view.Table.Rows.Find(30)["dept_name"]);
 		}
 	}
 }

@@ -236,8 +236,11 @@ graph(band=summary name=gr_amount category=name values=""sum(amount for graph)""
 			object[] rows = (object[])dw.GetAttribute("Data");
 			Assert.Equal(3, rows.Length);
 			Assert.Equal("Ann", ((object[])rows[2])[1]);
-			name.SetAttribute("name[1]", new object[] { 1, "Anne", 10, "Y", null, null, null, null, null });
+			dw.SetAttribute("Data[1]", new object[] { 1, "Anne", 10, "Y", null, null, null, null, null });
 			Assert.Equal("Anne", ds.GetItemString(1, "name"));
+			name.SetAttribute("name.Primary[3]", "Cy");
+			name.SetAttribute("name[2]", "Bo");
+			Assert.Equal(new object[] { "Anne", "Bo", "Cy" }, (object[])name.GetAttribute("name[1,3]"));
 		}
 	}
 }
