@@ -176,6 +176,9 @@ namespace Sybase.DataWindow.Tests
 			ds.Sort();
 			Assert.Equal("Dee", ds.GetItemString(1, "emp_name"));
 			Assert.Equal("Cy", ds.GetItemString(4, "emp_name"));
+			DataStore copy = new DataStore();
+			copy.Create(ds.Syntax);
+			Assert.Equal("salary A, emp_name D", copy.Describe("DataWindow.Table.Sort"));
 
 			Assert.Equal(3, ds.FindRow("emp_name = \"Bob\"", 1, ds.RowCount));
 			Assert.Equal(0, ds.FindRow("emp_name = 'Zed'", 1, ds.RowCount));
@@ -201,6 +204,7 @@ namespace Sybase.DataWindow.Tests
 			Assert.Equal("Name", ds.Describe("emp_name_t.text"));
 			Assert.Throws<ArgumentException>(() => ds.Describe("nothing.text"));
 			Assert.Equal("?", ds.Describe("emp_name_t.tag"));
+			Assert.Throws<ArgumentException>(() => ds.Describe("emp_id.Nonsense.Width"));
 			Assert.Equal("char(40)", ds.Describe("emp_name.coltype"));
 
 			ds.Modify("emp_name_t.text=\"Full name\" emp_id.x=120");
@@ -246,6 +250,8 @@ namespace Sybase.DataWindow.Tests
 
 			ds.SetColumnValidation("salary", "salary > 0");
 			Assert.Equal("salary > 0", ds.GetColumnValidation((short)3));
+			Assert.Throws<InvalidExpressionException>(() => ds.SetColumnValidation("salary", "salary >>> "));
+			Assert.Equal("salary > 0", ds.GetColumnValidation("salary"));
 			Assert.Throws<InvalidColumnException>(() => ds.GetColumnValidation("nope"));
 			ds.SetDetailHeight(1, 2, 100);
 			Assert.Throws<ArgumentOutOfRangeException>(() => ds.SetDetailHeight(1, 9, 100));

@@ -57,6 +57,9 @@ namespace Sybase.DataWindow.Tests
 			Assert.Contains("DESC", ds.GetSqlSelect());
 			Assert.Equal(3, ds.Retrieve(0));
 			Assert.Equal("Dee", ds.GetItemString(1, "emp_name"));
+			ds.SetSort("emp_name A");
+			ds.Retrieve(0);
+			Assert.Equal("Ann B", ds.GetItemString(1, "emp_name"));
 			ds.DbCancel();
 			t.Disconnect();
 		}

@@ -186,6 +186,8 @@ graph(band=summary name=gr_amount category=name values=""sum(amount for graph)""
 			Assert.Equal(2, graph.GetSeriesDataCount("Y"));
 			Assert.Equal(10, graph.GetDataDouble("Y", 1, Axis.Y));
 			Assert.Equal(5, graph.GetDataDouble("N", 1, Axis.Y));
+			ds.Modify("gr_amount.values=\"count(amount for graph)\"");
+			Assert.Equal(1, graph.GetDataDouble("Y", 1, Axis.Y));
 			Assert.Throws<ArgumentException>(() => graph.GetCategoryNumber("Zed"));
 			Assert.Throws<ArgumentException>(() => graph.GetSeriesDataCount("Q"));
 
@@ -226,6 +228,8 @@ graph(band=summary name=gr_amount category=name values=""sum(amount for graph)""
 			Assert.Equal(dwObjectType.DataWindow, dw.ObjectType);
 			Assert.Equal("1", dw.GetAttribute("DataWindow.Processing"));
 			Assert.Equal(dwObjectType.ComputedColumn, ds.Get_dwObject("c_double").ObjectType);
+			Assert.Equal(40m, ds.GetItemDecimal(2, "c_double"));
+			Assert.Equal(10m, ds.Get_dwObject("c_double").GetAttribute("c_double[3]"));
 
 			dwObject name = ds.Get_dwObject("name");
 			Assert.Equal(dwObjectType.Column, name.ObjectType);

@@ -165,6 +165,11 @@ namespace Sybase.DataWindow.Tests
 			Assert.Equal(new[] { 1, 2, 3 }, pages.ToArray());
 			Assert.Equal(2, printed);
 			Assert.False(ds.PrintCancel());
+			pages.Clear();
+			ds.PrintProperties.PageRange = "1-3";
+			ds.PrintProperties.RangeInclude = PrintProperties.PrintRangeInclude.Odd;
+			ds.Print();
+			Assert.Equal(new[] { 1, 3 }, pages.ToArray());
 
 			PrintProperties print = ds.PrintProperties;
 			print.Copies = 2;

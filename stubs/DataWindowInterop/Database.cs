@@ -397,6 +397,8 @@ namespace DataWindowInterop
 				o.CurrentRow = 1;
 			if (o.Filter.Length > 0)
 				Filter(pDW);
+			if (o.Sort.Length > 0)
+				Sort(pDW);
 			Engine.Raise(o, 769, count);
 			return count;
 		}

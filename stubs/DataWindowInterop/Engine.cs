@@ -95,8 +95,10 @@ namespace DataWindowInterop
 		internal Props Table = new Props();
 		internal List<string[]> Arguments = new List<string[]>();
 		internal DwBuffers Buffers = new DwBuffers();
-		internal string Filter = "";
-		internal string Sort = "";
+		/// <summary>The table's filter, kept in the syntax as <c>table(filter=...)</c>.</summary>
+		internal string Filter { get { return Table["filter"] ?? ""; } set { Table["filter"] = value; } }
+		/// <summary>The table's sort, kept in the syntax as <c>table(sort=...)</c>.</summary>
+		internal string Sort { get { return Table["sort"] ?? ""; } set { Table["sort"] = value; } }
 		internal int CurrentRow;
 		internal short CurrentColumn;
 		internal Delegate Callback;

@@ -1,17 +1,19 @@
 // Stand-in for the engine's graph functions. Categories and series come from the graph object's
 // category and series columns over the primary rows, values from its values column (written
-// plain or as sum(col ...)); series and data-point styles and pie explode are kept per graph,
-// series and point. Nothing is drawn, so nothing is under the pointer and nothing is copied.
+// plain, summed, or as sum, count, avg, min or max(col ...)); series and data-point styles and
+// pie explode are kept per graph, series and point. Nothing is drawn, so nothing is under the
+// pointer and nothing is copied.
 namespace DataWindowInterop
 {
 	using System;
 	using System.Collections.Generic;
 	using System.Globalization;
+	using System.Linq;
 	using System.Text.RegularExpressions;
 
 	public partial class SemanticFunctions
 	{
-		/// <summary>The graph's data: category and series values in order of appearance, and sums.</summary>
+		/// <summary>The graph's data: category and series values in order of appearance, and values.</summary>
 		private class GraphData
 		{
 			internal List<object> Categories = new List<object>();
@@ -37,6 +39,9 @@ namespace DataWindowInterop
 			int cat = GraphColumn(o, e.Props["category"]);
 			int ser = GraphColumn(o, e.Props["series"]);
 			int val = GraphColumn(o, e.Props["values"]);
+			Match f = Regex.Match(e.Props["values"] ?? "", @"^\s*(\w+)\s*\(");
+			string function = f.Success ? f.Groups[1].Value.ToLowerInvariant() : "sum";
+			Dictionary<string, List<double>> points = new Dictionary<string, List<double>>();
 			foreach (DwRow r in o.Buffers.Rows[0])
 			{
 				object c = cat > 0 ? r.Values[cat - 1] : null;
@@ -50,10 +55,21 @@ namespace DataWindowInterop
 				if (!d.Series.Contains(s))
 					d.Series.Add(s);
 				string key = s + "\n" + ci;
-				double v = val > 0 && r.Values[val - 1] != null && !(r.Values[val - 1] is string) && !(r.Values[val - 1] is DateTime) ? Convert.ToDouble(r.Values[val - 1], CultureInfo.InvariantCulture) : 0;
-				double sum;
-				d.Values.TryGetValue(key, out sum);
-				d.Values[key] = sum + v;
+				List<double> list;
+				if (!points.TryGetValue(key, out list))
+					points[key] = list = new List<double>();
+				object v = val > 0 ? r.Values[val - 1] : null;
+				if (function == "count" && v != null)
+					list.Add(1);
+				else if (v != null && !(v is string) && !(v is DateTime))
+					list.Add(Convert.ToDouble(v, CultureInfo.InvariantCulture));
+			}
+			// The function of the values expression (sum, count, avg, min, max) decides each value.
+			foreach (KeyValuePair<string, List<double>> p in points)
+			{
+				List<double> list = p.Value;
+				double value = list.Count == 0 ? 0 : function == "avg" ? list.Average() : function == "min" ? list.Min() : function == "max" ? list.Max() : list.Sum();
+				d.Values[p.Key] = value;
 			}
 			return d;
 		}

@@ -37,6 +37,8 @@ namespace DataWindowInterop
 		private static readonly string[] s_NumberKeys = { "x", "y", "width", "height", "alignment", "border", "color", "background.color", "limit", "lines", "percentwidth", "columns", "spinincr", "transparency", "pentip", "backcolor", "collectionmode", "editmode", "erasermode", "eraserwidth", "marginx", "marginy", "picturesizemode", "indent", "defaultexpandtolevel", "stateiconalignmode", "protect", "tabsequence" };
 		private static readonly string[] s_YesNoKeys = { "autohscroll", "autovscroll", "nilisnull", "required", "vscrollbar", "hscrollbar", "hsplitscroll", "autoselect", "displayonly", "focusrectangle", "password", "allowedit", "showlist", "useasborder", "sorted", "autoretrieve", "autoskip", "readonly", "useformat", "3d", "lefttext", "scale", "antialiased", "fittocurve", "ignorepressure", "autoerase", "dynamicrendering", "highcontrastink", "inkenabled", "showconnectlines", "showleafnodeconnectlines", "showtreenodeicon" };
 		private static readonly string[] s_PrintYesNo = { "buttons", "canusedefaultprinter", "cliptext", "collate", "preview", "preview.buttons", "preview.outline", "preview.rulers", "prompt" };
+		private static readonly string[] s_Groups = { "edit", "ddlb", "dddw", "editmask", "checkbox", "radiobuttons", "inkedit", "ink", "inkpic", "background", "font", "tree", "leaf", "print", "preview", "page", "paper", "margin", "custompage", "columns", "table", "header", "detail", "summary", "footer", "selected" };
+		private static readonly string[] s_OtherKeys = { "text", "tag", "format", "filename", "dataobject", "expression", "initial", "style", "coltype", "name", "type", "values", "validation", "dbname", "id", "band", "on", "off", "other", "datacolumn", "displaycolumn", "mask", "case", "spinrange", "visible", "graphtype", "processing", "units", "syntax", "select", "update", "retrieve", "count", "nested", "filter", "sort", "category", "series", "rows", "mode", "face", "weight", "italic", "underline", "pointer", "key", "expandedtreenodeiconname", "collapsedtreenodeiconname", "treenodeiconname", "documentname", "printername", "range", "rangeinclude", "copies", "duplex", "orientation", "size", "source", "zoom", "quality", "length", "bottom", "left", "right", "top", "outline", "rulers" };
 
 		public string Describe(IntPtr pDW, string expression)
 		{
@@ -65,7 +67,21 @@ namespace DataWindowInterop
 				v = o.Columns[colNo - 1].Props[prop];
 			if (v != null)
 				return v;
-			return Default(e == null ? "column" : e.Keyword, prop);
+			return Known(prop) ? Default(e == null ? "column" : e.Keyword, prop) : "!";
+		}
+
+		/// <summary>
+		/// Whether a property path that the object does not hold is one the engine knows: group
+		/// words such as <c>edit</c> or <c>print</c>, then a property word.
+		/// </summary>
+		private static bool Known(string prop)
+		{
+			string[] words = prop.Split('.');
+			for (int i = 0; i < words.Length - 1; i++)
+				if (Array.IndexOf(s_Groups, words[i]) < 0)
+					return false;
+			string last = words[words.Length - 1];
+			return Array.IndexOf(s_OtherKeys, last) >= 0 || Array.IndexOf(s_NumberKeys, last) >= 0 || Array.IndexOf(s_YesNoKeys, last) >= 0 || Array.IndexOf(s_PrintYesNo, last) >= 0;
 		}
 
 		private static string Computed(DwObject o, DwEntry e, int colNo, string prop)
@@ -153,14 +169,10 @@ namespace DataWindowInterop
 				return "!";
 			try
 			{
-				DataTable t = Expressions.Table(o, 0);
-				DwRow r = o.GetRow(row, 0);
-				t.Columns.Add("__value", typeof(object), Expressions.Translate(e));
-				if (r == null)
+				object[] values = Expressions.Values(o, 0, e);
+				if (row < 1 || row > values.Length)
 					return "!";
-				DataRow dr = t.Rows[row - 1];
-				object v = dr["__value"];
-				return v is DBNull ? "" : System.Convert.ToString(v, CultureInfo.InvariantCulture);
+				return System.Convert.ToString(values[row - 1], CultureInfo.InvariantCulture);
 			}
 			catch (Exception)
 			{
@@ -203,16 +215,6 @@ namespace DataWindowInterop
 						if (prop == "table.select")
 						{
 							o.SelectSql = value;
-							continue;
-						}
-						if (prop == "table.filter")
-						{
-							o.Filter = value;
-							continue;
-						}
-						if (prop == "table.sort")
-						{
-							o.Sort = value;
 							continue;
 						}
 						if (prop.StartsWith("table."))
@@ -507,6 +509,12 @@ namespace DataWindowInterop
 		public DWDataType GetColumnType(IntPtr pDW, short column)
 		{
 			DwObject o = Engine.Get(pDW);
+			DwEntry compute = o == null ? null : ComputeAt(o, column);
+			if (compute != null)
+			{
+				object[] values = ComputedValues(o, compute, 0);
+				return values == null ? DWDataType.Unknown : Engine.TypeOf(ComputedType(Array.Find(values, v => v != null)));
+			}
 			if (o == null || column < 1 || column > o.Columns.Count)
 				return DWDataType.Unknown;
 			return Engine.TypeOf(o.Columns[column - 1].Type);
@@ -595,6 +603,8 @@ namespace DataWindowInterop
 			DwObject o = Engine.Get(pDW);
 			if (o == null || column < 1 || column > o.Columns.Count)
 				return -2;
+			if (!string.IsNullOrEmpty(rule) && !Expressions.IsValid(o, rule))
+				return -7;
 			o.Columns[column - 1].Props["validation"] = rule ?? "";
 			return 0;
 		}
@@ -692,12 +702,16 @@ namespace DataWindowInterop
 
 		#region Items
 
-		/// <summary>Finds the item; rc -1 bad row, -2 bad column; the held value otherwise.</summary>
+		/// <summary>
+		/// Finds the item; rc -1 bad row, -2 bad column; the held value otherwise. A computed
+		/// field's item is its expression's value for the row.
+		/// </summary>
 		private static object Item(IntPtr pDW, int row, int column, short buffer, bool original, out int rc, out string type)
 		{
 			DwObject o = Engine.Get(pDW);
 			type = null;
-			if (o == null || column < 1 || column > o.Columns.Count)
+			DwEntry compute = o == null ? null : ComputeAt(o, column);
+			if (o == null || column < 1 || (column > o.Columns.Count && compute == null))
 			{
 				rc = -2;
 				return null;
@@ -708,16 +722,67 @@ namespace DataWindowInterop
 				rc = -1;
 				return null;
 			}
-			type = o.Columns[column - 1].Type;
-			object v = original ? r.Original[column - 1] : r.Values[column - 1];
+			object v;
+			if (compute != null)
+			{
+				object[] values = ComputedValues(o, compute, buffer);
+				if (values == null)
+				{
+					rc = -2;
+					return null;
+				}
+				v = values[row - 1];
+				type = ComputedType(v);
+			}
+			else
+			{
+				type = o.Columns[column - 1].Type;
+				v = original ? r.Original[column - 1] : r.Values[column - 1];
+			}
 			rc = v == null ? -6 : 0;
 			return v;
 		}
 
+		/// <summary>The computed field that a number after the table's columns stands for, or null.</summary>
+		private static DwEntry ComputeAt(DwObject o, int column)
+		{
+			List<DwEntry> computes = o.Entries.FindAll(x => x.Keyword == "compute");
+			int k = column - o.Columns.Count;
+			return k >= 1 && k <= computes.Count ? computes[k - 1] : null;
+		}
+
+		/// <summary>A computed field's values over a buffer, or null when its expression does not evaluate.</summary>
+		private static object[] ComputedValues(DwObject o, DwEntry compute, short buffer)
+		{
+			try
+			{
+				return Expressions.Values(o, buffer, compute.Props["expression"]);
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
+		/// <summary>The column type that a computed value is read as.</summary>
+		private static string ComputedType(object v)
+		{
+			return v is DateTime ? "datetime" : v is decimal ? "decimal" : v == null || v is string || v is bool ? "char(255)" : "number";
+		}
+
+		/// <summary>A table column's number, else a computed field's number after the table's columns.</summary>
 		private static short Col(IntPtr pDW, string column)
 		{
 			DwObject o = Engine.Get(pDW);
-			return (short)(o == null ? 0 : o.ColumnNumber(column));
+			if (o == null)
+				return 0;
+			int n = o.ColumnNumber(column);
+			if (n == 0)
+			{
+				int k = o.Entries.FindAll(x => x.Keyword == "compute").FindIndex(x => string.Equals(x.Name, column, StringComparison.OrdinalIgnoreCase));
+				n = k < 0 ? 0 : o.Columns.Count + k + 1;
+			}
+			return (short)n;
 		}
 
 		private static T Get<T>(IntPtr pDW, int row, short column, ref IntPtr rc, short buffer, bool original, Func<object, string, T> convert)
@@ -1169,6 +1234,17 @@ namespace DataWindowInterop
 		internal static DataTable Table(DwObject o, short buffer)
 		{
 			return Table(o, o.Buffer(buffer));
+		}
+
+		/// <summary>An expression's value for each row of a buffer; null for a null value.</summary>
+		internal static object[] Values(DwObject o, short buffer, string expression)
+		{
+			DataTable t = Table(o, buffer);
+			t.Columns.Add("__value", typeof(object), Translate(expression ?? ""));
+			object[] values = new object[t.Rows.Count];
+			for (int i = 0; i < values.Length; i++)
+				values[i] = t.Rows[i]["__value"] is DBNull ? null : t.Rows[i]["__value"];
+			return values;
 		}
 
 		/// <summary>

@@ -543,8 +543,9 @@ namespace DataWindowInterop
 		#region Print
 
 		/// <summary>
-		/// No printer: the print start, one page notification per PAGE_ROWS rows (a reply of 1
-		/// skips the page) and the end, with the pages printed.
+		/// No printer: the print start, one page notification per PAGE_ROWS rows for each page that
+		/// the page range and its even/odd choice hold (a reply of 1 skips the page) and the end,
+		/// with the pages printed.
 		/// </summary>
 		public int Print(IntPtr pDW, bool showCancelDialog, bool showPrintDialog)
 		{
@@ -559,13 +560,40 @@ namespace DataWindowInterop
 			o.PrintCancelled = false;
 			Engine.Raise(o, 2323, pages);
 			int printed = 0;
+			string range = o.DataWindow.Props["print.page.range"] ?? "";
+			int include;
+			int.TryParse(o.DataWindow.Props["print.page.rangeinclude"], out include);
 			for (int copy = 1; copy <= copies && !o.PrintCancelled; copy++)
 				for (int page = 1; page <= pages && !o.PrintCancelled; page++)
-					if (Engine.Raise(o, 2324, page, copy) != 1 && !o.PrintCancelled)
+					if (InRange(range, page) && (include == 0 || page % 2 == (include == 1 ? 0 : 1))
+						&& Engine.Raise(o, 2324, page, copy) != 1 && !o.PrintCancelled)
 						printed++;
 			o.Printing = false;
 			Engine.Raise(o, 2325, printed);
 			return 0;
+		}
+
+		/// <summary>
+		/// Whether a page is in a page range such as <c>1-3,5</c>; an empty range holds every page.
+		/// </summary>
+		private static bool InRange(string range, int page)
+		{
+			if (range.Trim().Length == 0)
+				return true;
+			foreach (string part in range.Split(','))
+			{
+				string[] ends = part.Split('-');
+				int from, to;
+				if (!int.TryParse(ends[0].Trim(), out from))
+					continue;
+				if (ends.Length == 1)
+					to = from;
+				else if (!int.TryParse(ends[1].Trim(), out to))
+					continue;
+				if (page >= from && page <= to)
+					return true;
+			}
+			return false;
 		}
 
 		public int PrintCancel(IntPtr pDW)
