@@ -746,9 +746,17 @@ namespace DataWindowInterop
 		/// <summary>The computed field that a number after the table's columns stands for, or null.</summary>
 		private static DwEntry ComputeAt(DwObject o, int column)
 		{
-			List<DwEntry> computes = o.Entries.FindAll(x => x.Keyword == "compute");
 			int k = column - o.Columns.Count;
-			return k >= 1 && k <= computes.Count ? computes[k - 1] : null;
+			if (k < 1)
+				return null;
+			List<DwEntry> computes = Computes(o);
+			return k <= computes.Count ? computes[k - 1] : null;
+		}
+
+		/// <summary>The computed fields in the order of the syntax.</summary>
+		private static List<DwEntry> Computes(DwObject o)
+		{
+			return o.Entries.FindAll(x => x.Keyword == "compute");
 		}
 
 		/// <summary>A computed field's values over a buffer, or null when its expression does not evaluate.</summary>
@@ -779,7 +787,7 @@ namespace DataWindowInterop
 			int n = o.ColumnNumber(column);
 			if (n == 0)
 			{
-				int k = o.Entries.FindAll(x => x.Keyword == "compute").FindIndex(x => string.Equals(x.Name, column, StringComparison.OrdinalIgnoreCase));
+				int k = Computes(o).FindIndex(x => string.Equals(x.Name, column, StringComparison.OrdinalIgnoreCase));
 				n = k < 0 ? 0 : o.Columns.Count + k + 1;
 			}
 			return (short)n;
