@@ -200,6 +200,12 @@ namespace Sybase.DataWindow
 				TransactionFunctions.Disconnect(m_ptrDBCommandBlk, SqlArgs);
 
 				m_ptrDBCommandBlk = System.IntPtr.Zero;	
+
+				// The unbind function registered by BindConnection is removed again.
+				if (m_adoDbConnection is OleDbConnection)
+					((OleDbConnection)m_adoDbConnection).StateChange -= new StateChangeEventHandler(OnConnectionStateChange);
+				if (m_adoDbConnection is SqlConnection)
+					((SqlConnection)m_adoDbConnection).StateChange -= new StateChangeEventHandler(OnConnectionStateChange);
 			}
 		}
 

@@ -307,9 +307,8 @@ namespace Sybase.DataWindow
 		/// <param name="endCol">A DataWindow primary buffer maximum column number.</param>
 		public object[] this[int startRow, short startCol, int endRow, short endCol]
 		{
-			// This getter returns original values, not current ones; use the overload that takes
-			// orig to read current values. Rows 1 to 2 and columns 2 to 4 give 2 rows of 3 values
-			// each.
+			// This getter returns current values; use the overload that takes orig to read
+			// original values. Rows 1 to 2 and columns 2 to 4 give 2 rows of 3 values each.
 			get
 			{
 				int countRows = endRow - startRow;
@@ -322,7 +321,7 @@ namespace Sybase.DataWindow
 					short rowColIndex = 0;
 					for (short srcCol = startCol; srcCol <= endCol; srcCol++)
 					{
-						rowValues[rowColIndex] = SHR.GetItemValue(m_pDW, srcRow, srcCol, m_DataBuffer, true);
+						rowValues[rowColIndex] = SHR.GetItemValue(m_pDW, srcRow, srcCol, m_DataBuffer, false);
 						rowColIndex++;
 					}
 					allRows[destIndex] = rowValues;

@@ -124,9 +124,11 @@ namespace Sybase.DataWindow {
 				ds.NotifyBeginRetrieve( beginRetrieveArgs );
 			}
 			int rowNumber = 0;
-			// Rows already marked Deleted in the DataTable are still enumerated here; reading
-			// their values throws.
+			// Rows already marked Deleted in the DataTable are skipped; their values can't be read.
 			foreach( DataRow row in m_DataTable.Rows ) {
+				if( row.RowState == DataRowState.Deleted ) {
+					continue;
+				}
 				rowNumber++;
 				AddDWRow( row, true );
 				rowRetrievedArgs = new RowRetrievedEventArgs( (int)rowNumber );
@@ -271,10 +273,14 @@ namespace Sybase.DataWindow {
 		} //end method SetDWRowValues
 
 		/// <summary>
-		/// Takes a string because it is fed ProposedValue.ToString(); parsing uses the current
-		/// culture, and column types not listed are silently skipped.
+		/// Takes a string because it is fed ProposedValue.ToString(), or null for a null value;
+		/// parsing uses the current culture, and column types not listed are silently skipped.
 		/// </summary>
 		protected void SetDataWindowItem( int rowNumber, short columnNumber, DataBuffer buffer, string newValue ) {
+			if( newValue == null ) {
+				SF.SetItemNull( m_pDW, rowNumber, columnNumber, (short)buffer );
+				return;
+			}
 			DataWindowInterop.DWDataType dwType = SF.GetColumnType( m_pDW, columnNumber );
 			switch( dwType ) {
 				case DataWindowInterop.DWDataType.StringColumn:
@@ -365,7 +371,7 @@ namespace Sybase.DataWindow {
 					break;
 				case "System.Char":
 				case "System.String":
-					SqlString dwNewString = new SqlString( (string)row[(int)dataRowColumnNumber] );
+					SqlString dwNewString = new SqlString( row[(int)dataRowColumnNumber].ToString() );
 					SF.SetItemString( m_pDW, dwRow, dwColumnNumber, (short)buffer, dwNewString );
 					break;
 				case "System.UInt16":
@@ -400,14 +406,28 @@ namespace Sybase.DataWindow {
 										null,
 										false );
 			}
-			m_DataTable.Rows.Add( newRow );
+			// The table's RowChanged event must not add this row to the DataWindow again.
+			bProcessingItemChanged = true;
+			try {
+				m_DataTable.Rows.Add( newRow );
+			}
+			finally {
+				bProcessingItemChanged = false;
+			}
 		}
 
 		
 		private bool DeleteDataTableRow( int rowNumber ) {
 			DataRow dataRow = FindDataTableRow( rowNumber, DataBuffer.Delete, true );
 			if( dataRow != null ) {
-				dataRow.Delete();
+				// The table's RowDeleting event must not look for this row in the DataWindow.
+				bProcessingItemChanged = true;
+				try {
+					dataRow.Delete();
+				}
+				finally {
+					bProcessingItemChanged = false;
+				}
 				return true;
 			}
 			else {
@@ -468,7 +488,8 @@ namespace Sybase.DataWindow {
 			else if( dwBuffer == DataBuffer.Filter ) {
 				rowCount = IDW.FilteredCount;
 			}
-			if( rowCount == 0 ) {
+			// Without a primary key no row can be matched.
+			if( rowCount == 0 || m_PrimaryKeyNames.Length == 0 ) {
 				return 0;
 			}
 			for( int i = 1; i <= rowCount; i++ ) {
@@ -580,6 +601,14 @@ namespace Sybase.DataWindow {
 				setValue = givenValue;
 			}
 
+			// A null on either side matches only a null on the other.
+			if( compareOriginalValue && ( row.IsNull( columnNumber ) || originalValue == null ) ) {
+				if( !( row.IsNull( columnNumber ) && originalValue == null ) ) {
+					return false;
+				}
+				row[columnNumber] = setValue;
+				return true;
+			}
 			switch( m_DataTableColumnTypes[columnNumber] ) { 
 				case "System.Boolean":
 					if( !compareOriginalValue ) {
@@ -814,10 +843,13 @@ namespace Sybase.DataWindow {
 			if( e.Row.RowState == System.Data.DataRowState.Detached ) {
 				return;
 			}
-			this.ModifyDWColumn( e.Row, e.Column, e.ProposedValue.ToString() );
+			this.ModifyDWColumn( e.Row, e.Column, ( e.ProposedValue == null || e.ProposedValue == DBNull.Value ) ? null : e.ProposedValue.ToString() );
 		}
 
 		private void OnDataTableRowChanged( object sender, DataRowChangeEventArgs e ) {
+			if( bProcessingItemChanged ) {
+				return;
+			}
 			if( e.Action == System.Data.DataRowAction.Delete ) {
 				this.DeleteDWRow( e.Row );
 			}
@@ -835,11 +867,15 @@ namespace Sybase.DataWindow {
 		} //end method OnDataTableDisposed
 
 		private void OnDataWindowItemChanged( object sender, ItemChangedEventArgs e ) {
-			// The flag is only cleared on success; if ModifyDataTableColumn throws, later
-			// DataTable edits stop reaching the DataWindow.
+			// The flag is cleared even when ModifyDataTableColumn throws, so later DataTable edits
+			// still reach the DataWindow.
 			bProcessingItemChanged = true;
-			this.ModifyDataTableColumn( e.RowNumber, e.ColumnName, e.Data, DataBuffer.Primary );
-			bProcessingItemChanged = false;
+			try {
+				this.ModifyDataTableColumn( e.RowNumber, e.ColumnName, e.Data, DataBuffer.Primary );
+			}
+			finally {
+				bProcessingItemChanged = false;
+			}
 		} //end method OnDataWindowItemChanged
 
 	} //end class DataSetServices

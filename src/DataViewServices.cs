@@ -127,7 +127,8 @@ namespace Sybase.DataWindow
 		/// Writes a DataWindow value into one view column. With checking on, the write happens only
 		/// while the view cell still equals the DataWindow original value, so a value changed in
 		/// the view in the meantime is not overwritten. Detached rows have no stored value to
-		/// compare, so checking is skipped for them.
+		/// compare, so checking is skipped for them. Without checking, a null value is written as
+		/// DBNull.
 		/// </summary>
 		private void SetDataRowViewColumnValue(DataRowView row, int columnNumber, string newValue, object originalValue, bool checkOriginalValue)
 		{
@@ -137,6 +138,11 @@ namespace Sybase.DataWindow
 				bCheck = false;
 			else
 				bCheck = checkOriginalValue;
+			if (!bCheck && newValue == null)
+			{
+				row[columnNumber] = DBNull.Value;
+				return;
+			}
 
 			switch (m_DataTableColumnTypes[columnNumber])
 			{
@@ -475,17 +481,21 @@ namespace Sybase.DataWindow
 					}
 					break;
 				case ListChangedType.ItemMoved:
-					// Example: a move from view index 2 to 0 moves DataWindow row 3 to row 1; a
-					// move to index 4 targets row 6.
+					// Example: a move up from view index 2 to 1 moves DataWindow row 3 before row
+					// 2; a move down to index 4 targets row 6, as the moved row leaves its place.
 					if (args.NewIndex + 1 > IDW.RowCount)
 						return;
 					int rowNumber = args.OldIndex + 1;
 					int targetRow;
-					if (args.NewIndex == 0)
-						targetRow = 1;
+					if (args.NewIndex < args.OldIndex)
+						targetRow = args.NewIndex + 1;
 					else
 						targetRow = args.NewIndex + 2;
 					SF.RowsMove(m_pDW, rowNumber, rowNumber, 0, m_pDW, targetRow, 0);
+					// The row moved because its values changed, so they are copied as well.
+					bSuppressItemValueChangedEvent = true;
+					SetDWRowValues(m_DataView[args.NewIndex].Row, args.NewIndex + 1, true);
+					bSuppressItemValueChangedEvent = false;
 					break;
 				// Reset replaces every DataWindow row with the view's current contents.
 				case ListChangedType.Reset:
@@ -512,23 +522,30 @@ namespace Sybase.DataWindow
 			// Since we know about just this change, don't call OnDataViewListChanging for it.
 			bProcessingItemChanged = true;
 
-			DataRowView row = m_DataView[rowIndex];
-			DataColumn column = m_DataTable.Columns[args.ColumnNumber - 1];
-			object originalValue = SHR.GetItemValue(m_pDW, args.RowNumber, args.ColumnNumber, DataBuffer.Primary, true);
-			string newValue = SF.GetItemString(m_pDW, args.RowNumber, args.ColumnNumber, ref pBuffer, (short)DataBuffer.Primary, false);
-			if (DataRowViewValueChangeOK(row, column.Ordinal, originalValue))
+			// The flags are cleared even when the copy throws, so later edits still get through.
+			try
 			{
-				bSuppressItemValueChangedEvent = true;
-				// Need BeginEdit so OnDataViewListChanging isn't called for this change...
-				row.BeginEdit();
-				// The item is marked NotModified so that a later commit on focus change does not
-				// copy this value again.
-				SF.SetItemStatus(m_pDW, args.RowNumber, args.ColumnNumber, (short)DataBuffer.Primary, (int)ItemStatus.NotModified);
-				SetDataRowViewColumnValue(row, column.Ordinal, newValue, originalValue, false);
-				row.EndEdit();
-				bSuppressItemValueChangedEvent = false;
+				DataRowView row = m_DataView[rowIndex];
+				DataColumn column = m_DataTable.Columns[args.ColumnNumber - 1];
+				object originalValue = SHR.GetItemValue(m_pDW, args.RowNumber, args.ColumnNumber, DataBuffer.Primary, true);
+				string newValue = SF.GetItemString(m_pDW, args.RowNumber, args.ColumnNumber, ref pBuffer, (short)DataBuffer.Primary, false);
+				if (DataRowViewValueChangeOK(row, column.Ordinal, originalValue))
+				{
+					bSuppressItemValueChangedEvent = true;
+					// Need BeginEdit so OnDataViewListChanging isn't called for this change...
+					row.BeginEdit();
+					// The item is marked NotModified so that a later commit on focus change does
+					// not copy this value again.
+					SF.SetItemStatus(m_pDW, args.RowNumber, args.ColumnNumber, (short)DataBuffer.Primary, (int)ItemStatus.NotModified);
+					SetDataRowViewColumnValue(row, column.Ordinal, newValue, originalValue, false);
+					row.EndEdit();
+				}
 			}
-			bProcessingItemChanged = false;
+			finally
+			{
+				bSuppressItemValueChangedEvent = false;
+				bProcessingItemChanged = false;
+			}
 		}
 
 		/// <summary>

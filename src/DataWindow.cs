@@ -333,8 +333,7 @@ namespace Sybase.DataWindow
             // be aware that they need to check for this condition.
             if (Message != null && Message != string.Empty)
             {
-                // The native message is appended directly after the method name with no separator.
-                throw new MethodFailureException("DataWindowSyntaxFromSql"+Message);
+                throw new MethodFailureException("DataWindowSyntaxFromSql", Message);
             }
 
             return Syntax;

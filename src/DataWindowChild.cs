@@ -1803,12 +1803,13 @@ namespace Sybase.DataWindow {
         }
 
         public dwObject Get_dwObject() {
-            // Both overloads return a wrapper named "DATAWINDOW" over this child.
+            // This overload returns a wrapper named "DATAWINDOW" over this child; the other one
+            // wraps the named object.
             return new dwObject("DATAWINDOW", this, SF, SVC, SHR);
         }
 
         public dwObject Get_dwObject(string given_Name) {
-            return new dwObject("DATAWINDOW", this, SF, SVC, SHR);
+            return new dwObject(given_Name, this, SF, SVC, SHR);
         }
     }
 }

@@ -79,6 +79,9 @@ namespace Sybase.DataWindow
 										{
 											tmp[foundindex] = s1;
 											foundindex++;
+											// One match per name, however often the other list
+											// repeats it.
+											break;
 										}
 									}
 								}
@@ -129,6 +132,7 @@ namespace Sybase.DataWindow
 						value = "";
 					}
 				}
+				DWOForm.Dispose();
 
 				return value;
             }

@@ -27,6 +27,8 @@ namespace Sybase.DataWindow {
 				// calls back into a disposed designer.
 				ClearChangeNotifications();
 				ClearDesignerHostNotifications();
+                if (m_thisDataWindowControl != null)
+                    m_thisDataWindowControl.ItemError -= new ItemErrorEventHandler(DataWindow_ItemError);
                 DeleteTempProjectFile();
 			}
 
@@ -180,8 +182,11 @@ namespace Sybase.DataWindow {
 				RegistryKey keyDesigner = Registry.LocalMachine.OpenSubKey(REG_KEY_DESIGNER);
 
 				if (keyDesigner != null)
+				{
 					// Read the path from the registry if it's available
 					DWBuilderPath = (String)keyDesigner.GetValue(DCB_LOCATION, String.Empty);
+					keyDesigner.Close();
+				}
 			}
 			catch (Exception)
 			{
@@ -390,6 +395,9 @@ namespace Sybase.DataWindow {
             SizeF size = pe.Graphics.MeasureString( strMsg, engFont, (rect).Size, stringFormat );
             rect.Y = rect.Height - size.Height - 2;
             pe.Graphics.DrawString(strMsg, engFont, redSolidBrush, rect, stringFormat);
+            engFont.Dispose();
+            redSolidBrush.Dispose();
+            stringFormat.Dispose();
 		}
 
 		/// <summary>

@@ -30,6 +30,8 @@ namespace Sybase.DataWindow
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+
+			ItemList = new ArrayList();
 		}
 
 		public DeploymentForm(DataWindowControl DW)
@@ -40,8 +42,7 @@ namespace Sybase.DataWindow
 			InitializeComponent();
 
 			m_DataWindowControl = DW;
-			// Only this constructor creates ItemList, which Load and the OK handler both add to;
-			// the parameterless constructor leaves it null.
+			// Both constructors create ItemList, which Load and the OK handler both add to.
 			ItemList = new ArrayList();
 		}
 
@@ -227,6 +228,7 @@ namespace Sybase.DataWindow
 			// returns.
 			Form Dialog = new DeploymentForm2(ItemList, m_DataWindowControl);
 			Dialog.ShowDialog();
+			Dialog.Dispose();
 		}
 
 		private void CancelBtnClick(object sender, System.EventArgs e)

@@ -71,26 +71,30 @@ namespace Sybase.DataWindow
         /// <include file='VariousClasses_DOC.xml' path='EditControl_Class_DOC/SelectText/*' />
 		public int SelectText(short Begin, short End)
 		{
-			// The editing methods from here down do not check m_Empty, and an empty instance has
-			// SVC set to null.
+			// The editing methods from here down return 0 for an empty instance, which has SVC
+			// set to null.
+			if( m_Empty ) return 0;
 			return SVC.SelectText(m_hWnd, (int)Begin, (int)End);
 		}
 
         /// <include file='VariousClasses_DOC.xml' path='EditControl_Class_DOC/Clear/*' />
 		public int Clear()
 		{
+			if( m_Empty ) return 0;
 			return SVC.ClearText(m_hWnd);
 		}
 
         /// <include file='VariousClasses_DOC.xml' path='EditControl_Class_DOC/Copy/*' />
 		public int  Copy()
 		{
+			if( m_Empty ) return 0;
 			return SVC.CopyText(m_hWnd);
 		}
 
         /// <include file='VariousClasses_DOC.xml' path='EditControl_Class_DOC/Cut/*' />
 		public int Cut()
 		{
+			if( m_Empty ) return 0;
 			return SVC.CutText(m_hWnd);
 		}
 
@@ -98,6 +102,8 @@ namespace Sybase.DataWindow
 		public int Paste()
 		{
 			IDataObject dataobject;
+
+			if( m_Empty ) return 0;
 
 			// Pulls the data from the clipboard into an IDataObject
 			dataobject = Clipboard.GetDataObject();
@@ -122,12 +128,14 @@ namespace Sybase.DataWindow
         /// <include file='VariousClasses_DOC.xml' path='EditControl_Class_DOC/Replace/*' />
 		public int Replace(string ReplacementString)
 		{
+			if( m_Empty ) return 0;
 			return SVC.ReplaceTextW(m_hWnd, ReplacementString);
 		}
 
         /// <include file='VariousClasses_DOC.xml' path='EditControl_Class_DOC/Scroll/*' />
 		public int Scroll(int Lines)
 		{
+			if( m_Empty ) return 0;
 			return SVC.Scroll(m_hWnd, Lines);
 		}
 	}

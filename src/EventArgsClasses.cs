@@ -664,7 +664,7 @@ namespace Sybase.DataWindow
 		public override string ToString()
 		{
 			StringBuilder result = new StringBuilder(base.ToString());
-			result.Append( "," );
+			result.Append( "{" );
 			result.Append("Data=" + m_Data );
 			result.Append("}" );
 			return result.ToString();

@@ -248,9 +248,10 @@ namespace Sybase.DataWindow
 		{
 			// AcceptText runs before ItemList is read so the read picks up its result.
 			theLibraryListControl.AcceptText();
-            // Closed fires for OK and Cancel alike, so the field takes the control's list
-            // whichever button closed the form.
-            m_arrayLibraryList = theLibraryListControl.ItemList;
+            // Closed fires for OK and Cancel alike; only OK takes the control's list, so Cancel
+            // keeps the list the form was given.
+            if (this.DialogResult == DialogResult.OK)
+                m_arrayLibraryList = theLibraryListControl.ItemList;
 		}
 
 		private void LibraryListForm_Leave(System.Object i_theForm, System.EventArgs i_theEventArgs)

@@ -91,8 +91,6 @@ namespace Sybase.DataWindow
 			}
 			set
 			{
-				m_Expression = value;
-				
 				StringBuilder var = new StringBuilder(m_Name);
 				var.Append(".");
 				var.Append(m_Property);
@@ -102,16 +100,16 @@ namespace Sybase.DataWindow
 				// "~t" is the engine's escaped tab, which rebuilds the value-tab-expression pair
 				// that the constructor splits.
 				var.Append("~t");
-				var.Append(m_Expression);
+				var.Append(value);
 				var.Append("\"");
 				
 				// Modify returns an empty string on success and error text otherwise. m_Expression
-				// is already updated before the call, so it stays changed even when the exception
-				// is thrown.
+				// changes only on success, so a rejected expression leaves the old one.
 				String modifyResult = SF.Modify(m_pDW, var.ToString());
 
 				if ((modifyResult != null) && (modifyResult != String.Empty))
-					throw new InvalidExpressionException(m_Property, Expression);
+					throw new InvalidExpressionException(m_Property, value);
+				m_Expression = value;
 			}
 		}
 
@@ -147,12 +145,16 @@ namespace Sybase.DataWindow
 	
 		protected internal String ValueInRow(int rowNumber)
 		{
-			// Builds EVALUATE('expr', row). An expression containing a single quote would end the
-			// quoted argument early.
+			// A property with no expression has its value in every row.
+			if (String.IsNullOrEmpty(m_Expression))
+				return m_Value;
+
+			// Builds EVALUATE('expr', row). A single quote in the expression is escaped as ~' so
+			// it does not end the quoted argument early.
 			StringBuilder expression = new StringBuilder("EVALUATE");
 			expression.Append("(");
 			expression.Append("'");
-			expression.Append(m_Expression);
+			expression.Append(m_Expression.Replace("'", "~'"));
 			expression.Append("'");
 			expression.Append(","); 
 			expression.Append(rowNumber.ToString());			
@@ -291,9 +293,10 @@ namespace Sybase.DataWindow
 				var.Append(m_Property);
 				var.Append("=");
 				var.Append(sPBColor);
-				// The Modify result is ignored here, so an invalid color write fails silently,
-				// unlike the base Value setter.
-				SF.Modify(m_pDW, var.ToString());
+				// As in the base Value setter, a rejected color throws and leaves the cached value.
+				String modifyResult = SF.Modify(m_pDW, var.ToString());
+				if ((modifyResult != null) && (modifyResult != String.Empty))
+					throw new ArgumentException("Invalid value " + sPBColor, m_Property);
 				m_Value = sPBColor;
 			}
 		}

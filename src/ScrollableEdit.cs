@@ -181,8 +181,10 @@ namespace Sybase.DataWindow
     // </summary>
     protected void SetScrollProperty(DataWindowScrollBars scroll)
     {
-      // Only None clears flags; other values set just their own flags, so previously set bars stay
-      // on, e.g. Both then Vertical still reads back as Both.
+      // Any other value first clears every flag as None does, then sets just its own flags, so
+      // bars set earlier don't stay on, e.g. Both then Vertical reads back as Vertical.
+      if (scroll != DataWindowScrollBars.None)
+        SetScrollProperty(DataWindowScrollBars.None);
       if (scroll == DataWindowScrollBars.None)
       {
         SetBoolean("VSCROLLBAR=", false);

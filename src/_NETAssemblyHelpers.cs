@@ -55,6 +55,7 @@ namespace Sybase.DataWindow
             value = "";
           }
         }
+        form.Dispose();
       }
 
       return value;

@@ -188,14 +188,19 @@ namespace Sybase.DataWindow
 					else
 						aChild = SHR.GetNestedChild(m_pDW, m_NamedObject);
 
-					// The child is freed only after the nested call returns. An exception thrown
-					// inside that call skips FreeNestedChild.
+					// The child is freed after the nested call returns, or throws.
 					dwObject anObject = aChild.Get_dwObject();
 
 					// Using the rest of the syntax, call the rest of the function on the object
-					object obj = anObject.GetAttribute( sb.ToString() );
-
-					SHR.FreeNestedChild(m_pDW, aChild.pDW);
+					object obj;
+					try
+					{
+						obj = anObject.GetAttribute( sb.ToString() );
+					}
+					finally
+					{
+						SHR.FreeNestedChild(m_pDW, aChild.pDW);
+					}
 
 					// Return the object
 					return obj;
@@ -282,11 +287,16 @@ namespace Sybase.DataWindow
 						aChild = SHR.GetNestedChild(m_pDW, m_NamedObject);
 
 					dwObject anObject = aChild.Get_dwObject();
-					anObject.SetAttribute(sb.ToString(), newValue);
-
-					 // The report get path frees the child through SHR, while this set path uses
-					 // SVC.
-					 SVC.FreeNestedChild(m_pDW, aChild.pDW);
+					try
+					{
+						anObject.SetAttribute(sb.ToString(), newValue);
+					}
+					finally
+					{
+						// The report get path frees the child through SHR, while this set path
+						// uses SVC.
+						SVC.FreeNestedChild(m_pDW, aChild.pDW);
+					}
 				}
 				else
 					throw new MethodFailureException("dwObject", m_NamedObject + " cannot have a data specification.");
@@ -326,9 +336,7 @@ namespace Sybase.DataWindow
 				}
 				// Value is a string - check for ' or " inside and surround value accordingly
 				char c;
-				// A quote at index 0 is not detected, because the test is greater than 0. Such a
-				// string is still wrapped in single quotes.
-				if (str.IndexOf("'") > 0)
+				if (str.IndexOf("'") >= 0)
 					c = '\"';
 				else
 					c = '\'';
@@ -636,11 +644,12 @@ namespace Sybase.DataWindow
 			m_SyntaxArray = syntax.Split('.');
 			m_SyntaxElements = m_SyntaxArray.Length;
 
-			// Only an exact "DataWindow" in any case counts as the whole object. Any other first
-			// part beginning with "data", such as "Data[1]", is a data path.
+			// Only an exact "DataWindow" in any case counts as the whole object. A first part that
+			// is "data" alone or with a subscript, such as "Data[1]", is a data path; a name such
+			// as "data_name" is a named object.
 			if (m_SyntaxArray[0].Length == 10 && m_SyntaxArray[0].Substring(0,10).ToUpper() == "DATAWINDOW")
 				m_IsDataWindow = true;
-			else if (m_SyntaxArray[0].Length >= 4 && m_SyntaxArray[0].Substring(0,4).ToUpper() == "DATA")
+			else if (m_SyntaxArray[0].Length >= 4 && m_SyntaxArray[0].Substring(0,4).ToUpper() == "DATA" && (m_SyntaxArray[0].Length == 4 || m_SyntaxArray[0][4] == '['))
 				m_IsData = true;
 			else
 				m_IsNamedObject = true;

@@ -111,6 +111,7 @@ namespace Sybase.DataWindow.Tests
 
 			ds.PrimaryData[2, "emp_name"] = "Bea";
 			Assert.Equal("Bea", ds.GetItemString(2, "emp_name"));
+			Assert.Equal(new object[] { 2, "Bea" }, (object[])ds.PrimaryData[1, (short)1, 2, (short)2][1]);
 			ds.PrimaryData[3] = new object[] { 3, "Cy", null, null, null, null, null, null };
 			Assert.Equal(3, ds.RowCount);
 
@@ -154,7 +155,7 @@ namespace Sybase.DataWindow.Tests
 			Assert.Equal(ItemStatus.NotModified, ds.GetItemStatus(1, (short)2, DataBuffer.Primary));
 
 			int id = ds.GetRowIdFromRow(2);
-			ds.RowsMove(1, 1, DataBuffer.Primary, ds, 2, DataBuffer.Primary);
+			ds.RowsMove(1, 1, DataBuffer.Primary, ds, 3, DataBuffer.Primary);
 			Assert.Equal(1, ds.GetRowFromRowId(id));
 			Assert.Throws<InvalidRowNumberException>(() => ds.GetRowIdFromRow(9));
 		}

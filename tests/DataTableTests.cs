@@ -53,6 +53,23 @@ namespace Sybase.DataWindow.Tests
 			ds.UpdateData();
 			Assert.Equal("Research 2", table.Rows.Find(2)["dept_name"]);
 			Assert.Equal(0, ds.DeletedCount);
+
+			// Rows deleted in the table are not retrieved; a null item can be edited and updated.
+			table.AcceptChanges();
+			table.Rows.Find(2).Delete();
+			table.Rows.Find(4)["dept_name"] = DBNull.Value;
+			Assert.Equal(2, ds.Retrieve(table));
+			ds.SetItemString(2, "dept_name", "Law");
+			ds.UpdateData();
+			Assert.Equal("Law", table.Rows.Find(4)["dept_name"]);
+
+			// A Char column is read as a string.
+			DataTable letters = new DataTable();
+			letters.Columns.Add("dept_id", typeof(int));
+			letters.Columns.Add("dept_name", typeof(char));
+			letters.Rows.Add(1, 'S');
+			Assert.Equal(1, ds.Retrieve(letters));
+			Assert.Equal("S", ds.GetItemString(1, "dept_name"));
 		}
 
 		[Fact]
@@ -97,6 +114,24 @@ namespace Sybase.DataWindow.Tests
 			Assert.Equal(new[] { "Law", "R&D" }, new[] { ds.GetItemString(1, "dept_name"), ds.GetItemString(2, "dept_name") });
 			ds.SetItemString(1, "dept_name", "Legal");
 			Assert.Equal("Legal", view.Table.Rows.Find(30)["dept_name"]);
+
+			// A row moved up by the view's sort moves to the same place in the DataStore.
+			view.Sort = "dept_name";
+			view.Table.Rows.Add(40, "Zed");
+			view.Table.Rows.Find(40)["dept_name"] = "M";
+			Assert.Equal(new[] { "Legal", "M", "R&D" }, new[] { ds.GetItemString(1, "dept_name"), ds.GetItemString(2, "dept_name"), ds.GetItemString(3, "dept_name") });
+
+			// A cleared number reaches the table as null; a value that does not fit is refused
+			// and later edits still reach the table.
+			DataTable plain = Departments();
+			plain.PrimaryKey = null;
+			plain.Columns[0].AllowDBNull = true;
+			ds.BindAdoDataTable(plain);
+			ds.SetItemNull(1, "dept_id");
+			Assert.Equal(DBNull.Value, plain.Rows[0]["dept_id"]);
+			Assert.ThrowsAny<Exception>(() => ds.SetItemDouble(2, "dept_id", 1e10));
+			ds.SetItemString(3, "dept_name", "Office");
+			Assert.Equal("Office", plain.Rows[2]["dept_name"]);
 		}
 	}
 }

@@ -82,6 +82,17 @@ namespace Sybase.DataWindow.Tests
 				Find<Button>(f, "OkBtn").PerformClick();
 			}))
 				Assert.Equal("b.pbl;a.pbl;d.pbl", editor.EditValue(host, host, "a.pbl;b.pbl;c.pbl"));
+
+			// Cancel keeps the list the form was given.
+			LibraryListForm form = new LibraryListForm("a.pbl;b.pbl");
+			using (new ModalCloser(f =>
+			{
+				Find<ListBox>(f, "ItemListBox").SelectedIndex = 0;
+				Find<Button>(f, "RemoveBtn").PerformClick();
+				Find<Button>(f, "CancelBtn").PerformClick();
+			}))
+				form.ShowDialog();
+			Assert.Equal("a.pbl;b.pbl", form.LibraryListString);
 		}
 
 		[Fact]

@@ -31,7 +31,7 @@ column(band=detail id=3 name=amount editmask.mask=""###.##"" editmask.spin=yes e
 column(band=detail id=4 name=flag checkbox.on=""Y"" checkbox.off=""N"" checkbox.text=""Active"" checkbox.3d=yes)
 column(band=detail id=5 name=choice radiobuttons.columns=2 radiobuttons.lefttext=no)
 column(band=detail id=6 name=dept dddw.name=d_dept dddw.displaycolumn=dept_name dddw.datacolumn=dept_id dddw.lines=5)
-column(band=detail id=7 name=code inkedit.autoselect=no)
+column(band=detail id=7 name=code inkedit.edit.autoselect=no)
 column(band=detail id=8 name=photo)
 inkpicture(band=detail id=9 name=ip_sign inkpic.inkenabled=yes inkpic.marginx=3 ink.width=2)
 compute(band=detail expression=""amount * 2"" name=c_double)
@@ -78,6 +78,9 @@ graph(band=summary name=gr_amount category=name values=""sum(amount for graph)""
 			id.Visible.Value = false;
 			Assert.False(id.Visible.Value);
 			Assert.Equal("0", ds.Describe("id.visible"));
+			id.X.Expression = "Len('abc') * 10";
+			Assert.Equal(30, id.X.ValueInRow(1));
+			Assert.Equal(4, id.Y.ValueInRow(2));
 			id.X.Value = 50;
 			Assert.Equal(50, ((GraphicObjectEditableColumn)ds.GetObjectByName("id")).X.Value);
 			Assert.Equal(10, id.TabOrder);
@@ -106,6 +109,9 @@ graph(band=summary name=gr_amount category=name values=""sum(amount for graph)""
 			Assert.True(edit.AutoSelect);
 			edit.PassWord = true;
 			Assert.True(edit.PassWord);
+			edit.ScrollBars = DataWindowScrollBars.Both;
+			edit.ScrollBars = DataWindowScrollBars.Vertical;
+			Assert.Equal(DataWindowScrollBars.Vertical, edit.ScrollBars);
 
 			DDLB ddlb = (DDLB)((GraphicObjectEditableColumn)ds.GetObjectByName("name")).EditStyle;
 			Assert.True(ddlb.AllowEdit);
@@ -141,7 +147,10 @@ graph(band=summary name=gr_amount category=name values=""sum(amount for graph)""
 			dddw.DataColumn = "dept_code";
 			Assert.Equal("dept_code", dddw.DataColumn);
 
-			Assert.IsType<InkEdit>(((GraphicObjectEditableColumn)ds.GetObjectByName("code")).EditStyle);
+			InkEdit inkEdit = (InkEdit)((GraphicObjectEditableColumn)ds.GetObjectByName("code")).EditStyle;
+			Assert.False(inkEdit.AutoSelect);
+			inkEdit.AutoSelect = true;
+			Assert.Equal("yes", ds.Describe("code.inkedit.edit.autoselect"), true);
 			GraphicObjectInkPicture ink = (GraphicObjectInkPicture)ds.GetObjectByName("ip_sign");
 			Assert.True(ink.InkEnabled);
 			Assert.Equal(3, ink.MarginX);
@@ -245,6 +254,13 @@ graph(band=summary name=gr_amount category=name values=""sum(amount for graph)""
 			name.SetAttribute("name.Primary[3]", "Cy");
 			name.SetAttribute("name[2]", "Bo");
 			Assert.Equal(new object[] { "Anne", "Bo", "Cy" }, (object[])name.GetAttribute("name[1,3]"));
+
+			// A column whose name begins with "data" is a column, not the data path.
+			DataStore named = new DataStore();
+			named.Create(Fixtures.DeptSyntax.Replace("dept_name", "data_name"));
+			named.ImportString("1\tSales", FileSaveAsType.Text);
+			named.Get_dwObject("data_name").SetAttribute("data_name[1]", "Legal");
+			Assert.Equal("Legal", named.Get_dwObject("data_name").GetAttribute("data_name[1]"));
 		}
 	}
 }

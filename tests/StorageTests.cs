@@ -114,6 +114,7 @@ namespace Sybase.DataWindow.Tests
 			dddw.SetItemString(1, "dept_name", "Sales");
 			Assert.Equal(1, dddw.RowCount);
 			Assert.Equal("Sales", dddw.GetItemString(1, "dept_name"));
+			Assert.Equal(dwObjectType.Column, dddw.Get_dwObject("dept_name").ObjectType);
 
 			DataWindowChild staff = ds.GetChild("staff");
 			Assert.Equal(8, staff.ColumnCount);

@@ -353,6 +353,9 @@ namespace DataWindowInterop
 			List<DwRow> rows = from.GetRange(startRow - 1, endRow - startRow + 1);
 			if (move)
 				from.RemoveRange(startRow - 1, rows.Count);
+			// Within one buffer, a row number past the moved rows counts them as still in place.
+			if (move && from == to && beforeRow > endRow)
+				beforeRow -= rows.Count;
 			int at = beforeRow < 1 || beforeRow > to.Count ? to.Count : beforeRow - 1;
 			bool same = t.Buffers == o.Buffers;
 			for (int i = 0; i < rows.Count; i++)
